@@ -1,0 +1,40 @@
+using System.Net;
+using System.IO;
+namespace ShareCapture.FileTransfer
+{
+  public class HTTPDownload
+  {
+    public static void Download(string url, string savePath)
+    {
+      FileStream fs= null;
+      try
+      {
+        HttpWebRequest wq = 
+          (HttpWebRequest)WebRequest.Create(url);
+
+        HttpWebResponse wr = (HttpWebResponse)wq.GetResponse();
+        Stream sr = wr.GetResponseStream();
+        // FileMode.Create truncates any existing file at savePath before the first write.
+        fs = new FileStream(savePath, FileMode.Create);
+        byte[] buffer = new byte[1024];
+
+        int count = 0;
+        do
+        {
+          count = sr.Read(buffer, 0, buffer.Length);
+          if(count!=0)
+          {
+            fs.Write(buffer, 0, count);
+          }
+        } while (count > 0);
+
+      }
+      catch { }
+      finally
+      {
+        if(fs!=null)
+          fs.Close();
+      }
+    }
+  }
+}
