@@ -52,8 +52,7 @@ namespace Updater
             {
                 // update files do not exist
                 log += "Update files does not exist" + Environment.NewLine;
-                // This return comes before any write, so the missing-files message never reaches
-                // update.log.
+                File.WriteAllText("update.log", log);
                 return;
             }
 

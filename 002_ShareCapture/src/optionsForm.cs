@@ -388,6 +388,9 @@ namespace ShareCapture
                 path = ".\\images\\" + filename;
             }
 
+            // GDI+ opens the file itself, so the path gets this system's separator
+            path = path.Replace('\\', Path.DirectorySeparatorChar);
+
             //Save the file in specified image format
             switch (Properties.Settings.Default.ImageFormat)
             {
@@ -477,9 +480,8 @@ namespace ShareCapture
                     blnBaloonError = true;
                     messageInBalloon = "An error occured when uploading your screenshot. Please try again...";
                 }
-                // Deletion runs even when the upload failed, so the local copy is lost in that
-                // case too.
-                if (Properties.Settings.Default.DeleteAfterUpload)
+                // The local copy goes only after a successful upload.
+                if (Properties.Settings.Default.DeleteAfterUpload && !blnBaloonError)
                 {
                     try
                     {

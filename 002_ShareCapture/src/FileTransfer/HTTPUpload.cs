@@ -31,7 +31,8 @@ namespace ShareCapture.FileTransfer
 
 		public static void UploadFileInChunks(string host, string uploadToken, string uploadFolderPath, string localFilePath, long chunkSize)
 		{
-			UriBuilder builder = new UriBuilder(Uri.UriSchemeHttp, host);
+			// Parsed from a whole address, so that host may carry a port ("localhost:8080")
+			UriBuilder builder = new UriBuilder(Uri.UriSchemeHttp + "://" + host);
 			builder.Path = "/Upload.ashx";
 
 			List<string> paramsToAdd = new List<string>(

@@ -1,0 +1,93 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using ShareCapture;
+using ShareCapture.Properties;
+using Xunit;
+
+namespace Tests
+{
+    public class OptionsTests
+    {
+        static T Control<T>(optionsForm form, string name) where T : Control
+        {
+            return Helpers.Get<T>(form, name);
+        }
+
+        [Fact]
+        public void Save_stores_the_settings_that_LoadSettings_shows_and_a_bad_port_becomes_21()
+        {
+            optionsForm form = Helpers.NewForm("127.0.0.1:1");
+            Control<TextBox>(form, "textHost").Text = "ftp.example.test";
+            Control<TextBox>(form, "textPort").Text = "abc";
+            Control<CheckBox>(form, "checkPassive").Checked = false;
+            Control<TextBox>(form, "textPath").Text = "www";
+            Control<TextBox>(form, "textUsername").Text = "user";
+            Control<TextBox>(form, "textPassword").Text = "secret";
+            Control<CheckBox>(form, "checkUser").Checked = true;
+            Control<CheckBox>(form, "checkDelete").Checked = true;
+            Control<CheckBox>(form, "checkCustomDir").Checked = true;
+            Control<TextBox>(form, "textCustomPath").Text = "/tmp/shots";
+            Control<ComboBox>(form, "comboImageFormat").SelectedIndex = 1;
+            Helpers.Call(form, "buttonOK_Click");
+
+            Settings.Default.Reload();
+            optionsForm shown = new optionsForm();
+            Assert.Equal("ftp.example.test", Control<TextBox>(shown, "textHost").Text);
+            Assert.Equal("21", Control<TextBox>(shown, "textPort").Text);
+            Assert.False(Control<CheckBox>(shown, "checkPassive").Checked);
+            Assert.Equal("www", Control<TextBox>(shown, "textPath").Text);
+            Assert.Equal("user", Control<TextBox>(shown, "textUsername").Text);
+            Assert.Equal("secret", Control<TextBox>(shown, "textPassword").Text);
+            Assert.True(Control<CheckBox>(shown, "checkUser").Checked);
+            Assert.True(Control<GroupBox>(shown, "groupFtp").Enabled);
+            Assert.True(Control<CheckBox>(shown, "checkDelete").Checked);
+            Assert.True(Control<CheckBox>(shown, "checkCustomDir").Checked);
+            Assert.True(Control<Button>(shown, "buttonChooseDir").Enabled);
+            Assert.Equal("/tmp/shots", Control<TextBox>(shown, "textCustomPath").Text);
+            Assert.Equal("JPEG", Control<ComboBox>(shown, "comboImageFormat").Text);
+        }
+
+        [Fact]
+        public void Run_at_startup_sets_and_removes_the_Run_value()
+        {
+            RegistryKey run = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
+            optionsForm form = Helpers.NewForm("127.0.0.1:1");
+
+            Control<CheckBox>(form, "checkStartup").Checked = true;
+            Helpers.Call(form, "buttonOK_Click");
+            Assert.Equal(Application.ExecutablePath, run.GetValue("ShareCapture"));
+
+            Control<CheckBox>(form, "checkStartup").Checked = false;
+            Helpers.Call(form, "buttonOK_Click");
+            Assert.Null(run.GetValue("ShareCapture"));
+        }
+
+        [Fact]
+        public void Help_opens_one_window_however_often_it_is_clicked()
+        {
+            optionsForm form = Helpers.NewForm("127.0.0.1:1");
+            Helpers.Call(form, "helpToolStripMenuItem_Click");
+            Helpers.Call(form, "helpToolStripMenuItem_Click");
+            Assert.Single(Application.OpenForms.OfType<helpForm>());
+            Application.OpenForms.OfType<helpForm>().Single().Close();
+        }
+
+        [Fact]
+        public void Start_after_an_update_reads_and_deletes_update_log()
+        {
+            File.WriteAllText("update.log", "ok");
+            Helpers.NewForm("127.0.0.1:1");
+            Assert.False(File.Exists("update.log"));
+        }
+
+        [Fact]
+        public void Exit_hides_the_tray_icon()
+        {
+            optionsForm form = Helpers.NewForm("127.0.0.1:1");
+            optionsForm.ProgramExit();
+            Assert.False(form.trayIcon.Visible);
+        }
+    }
+}
