@@ -492,15 +492,17 @@ namespace ShareCapture
                     }
                 }
 
+                // The balloons of this worker are shown from the form's thread: Mono shows none
+                // that a worker thread asks for.
                 if (blnBaloonError)
-                    trayIcon.ShowBalloonTip(5000, "ShareCapture", messageInBalloon, ToolTipIcon.Error);
+                    BeginInvoke((MethodInvoker)delegate { trayIcon.ShowBalloonTip(5000, "ShareCapture", messageInBalloon, ToolTipIcon.Error); });
                 else
-                    trayIcon.ShowBalloonTip(5000, "ShareCapture", messageInBalloon, ToolTipIcon.Info);
+                    BeginInvoke((MethodInvoker)delegate { trayIcon.ShowBalloonTip(5000, "ShareCapture", messageInBalloon, ToolTipIcon.Info); });
             }
             else
             {
                 //Baloon for notifying user when capturing with control
-                trayIcon.ShowBalloonTip(5000, "ShareCapture", "Screenshot saved to your folder...", ToolTipIcon.Info);
+                BeginInvoke((MethodInvoker)delegate { trayIcon.ShowBalloonTip(5000, "ShareCapture", "Screenshot saved to your folder...", ToolTipIcon.Info); });
             }
         }
 
