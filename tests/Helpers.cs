@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -90,7 +92,9 @@ namespace Tests
         /// </summary>
         public static optionsForm NewForm(string publicServer)
         {
-            Settings.Default.Reset();
+            // Mono's Reset keeps the values in memory, so each is set to its default
+            foreach (SettingsProperty setting in Settings.Default.Properties)
+                Settings.Default[setting.Name] = TypeDescriptor.GetConverter(setting.PropertyType).ConvertFromInvariantString((string)setting.DefaultValue);
             Settings.Default["PublicServer"] = publicServer;
             return new optionsForm();
         }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -32,6 +33,11 @@ namespace Tests
             Control<ComboBox>(form, "comboImageFormat").SelectedIndex = 1;
             Helpers.Call(form, "buttonOK_Click");
 
+            // Mono keeps the settings file read in memory: what is saved is read from the file
+            string saved = File.ReadAllText(new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData))
+                .GetFiles("user.config", SearchOption.AllDirectories).OrderBy(file => file.LastWriteTimeUtc).Last().FullName);
+            Assert.Contains("<value>ftp.example.test</value>", saved);
+            Assert.Contains("<value>JPEG</value>", saved);
             Settings.Default.Reload();
             optionsForm shown = new optionsForm();
             Assert.Equal("ftp.example.test", Control<TextBox>(shown, "textHost").Text);

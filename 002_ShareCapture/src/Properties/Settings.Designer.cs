@@ -3,7 +3,7 @@ namespace ShareCapture.Properties
     using System.Configuration;
 
     /// <summary>
-    /// The program's settings; the defaults stand in App.config (ShareCapture.exe.config).
+    /// The program's settings; PublicServer stands in App.config (ShareCapture.exe.config).
     /// </summary>
     internal sealed partial class Settings : ApplicationSettingsBase
     {
