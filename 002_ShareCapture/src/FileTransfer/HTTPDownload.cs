@@ -27,6 +27,7 @@ namespace ShareCapture.FileTransfer
             fs.Write(buffer, 0, count);
           }
         } while (count > 0);
+        wr.Close();
 
       }
       catch { }

@@ -36,6 +36,8 @@ namespace ShareCapture.FileTransfer
             sb.Append(text);
           }
         } while (count > 0);
+        // An open response keeps its connection, and the third request to a host then waits forever
+        wr.Close();
         return sb.ToString();
       }
       catch { }
