@@ -11,26 +11,21 @@ namespace Tests
 {
     public class OptionsTests
     {
-        static T Control<T>(optionsForm form, string name) where T : Control
-        {
-            return Helpers.Get<T>(form, name);
-        }
-
         [Fact]
         public void Save_stores_the_settings_that_LoadSettings_shows_and_a_bad_port_becomes_21()
         {
             optionsForm form = Helpers.NewForm("127.0.0.1:1");
-            Control<TextBox>(form, "textHost").Text = "ftp.example.test";
-            Control<TextBox>(form, "textPort").Text = "abc";
-            Control<CheckBox>(form, "checkPassive").Checked = false;
-            Control<TextBox>(form, "textPath").Text = "www";
-            Control<TextBox>(form, "textUsername").Text = "user";
-            Control<TextBox>(form, "textPassword").Text = "secret";
-            Control<CheckBox>(form, "checkUser").Checked = true;
-            Control<CheckBox>(form, "checkDelete").Checked = true;
-            Control<CheckBox>(form, "checkCustomDir").Checked = true;
-            Control<TextBox>(form, "textCustomPath").Text = "/tmp/shots";
-            Control<ComboBox>(form, "comboImageFormat").SelectedIndex = 1;
+            Helpers.Get<TextBox>(form, "textHost").Text = "ftp.example.test";
+            Helpers.Get<TextBox>(form, "textPort").Text = "abc";
+            Helpers.Get<CheckBox>(form, "checkPassive").Checked = false;
+            Helpers.Get<TextBox>(form, "textPath").Text = "www";
+            Helpers.Get<TextBox>(form, "textUsername").Text = "user";
+            Helpers.Get<TextBox>(form, "textPassword").Text = "secret";
+            Helpers.Get<CheckBox>(form, "checkUser").Checked = true;
+            Helpers.Get<CheckBox>(form, "checkDelete").Checked = true;
+            Helpers.Get<CheckBox>(form, "checkCustomDir").Checked = true;
+            Helpers.Get<TextBox>(form, "textCustomPath").Text = "/tmp/shots";
+            Helpers.Get<ComboBox>(form, "comboImageFormat").SelectedIndex = 1;
             Helpers.Call(form, "buttonOK_Click");
 
             // Mono keeps the settings file read in memory: what is saved is read from the file
@@ -40,19 +35,19 @@ namespace Tests
             Assert.Contains("<value>JPEG</value>", saved);
             Settings.Default.Reload();
             optionsForm shown = new optionsForm();
-            Assert.Equal("ftp.example.test", Control<TextBox>(shown, "textHost").Text);
-            Assert.Equal("21", Control<TextBox>(shown, "textPort").Text);
-            Assert.False(Control<CheckBox>(shown, "checkPassive").Checked);
-            Assert.Equal("www", Control<TextBox>(shown, "textPath").Text);
-            Assert.Equal("user", Control<TextBox>(shown, "textUsername").Text);
-            Assert.Equal("secret", Control<TextBox>(shown, "textPassword").Text);
-            Assert.True(Control<CheckBox>(shown, "checkUser").Checked);
-            Assert.True(Control<GroupBox>(shown, "groupFtp").Enabled);
-            Assert.True(Control<CheckBox>(shown, "checkDelete").Checked);
-            Assert.True(Control<CheckBox>(shown, "checkCustomDir").Checked);
-            Assert.True(Control<Button>(shown, "buttonChooseDir").Enabled);
-            Assert.Equal("/tmp/shots", Control<TextBox>(shown, "textCustomPath").Text);
-            Assert.Equal("JPEG", Control<ComboBox>(shown, "comboImageFormat").Text);
+            Assert.Equal("ftp.example.test", Helpers.Get<TextBox>(shown, "textHost").Text);
+            Assert.Equal("21", Helpers.Get<TextBox>(shown, "textPort").Text);
+            Assert.False(Helpers.Get<CheckBox>(shown, "checkPassive").Checked);
+            Assert.Equal("www", Helpers.Get<TextBox>(shown, "textPath").Text);
+            Assert.Equal("user", Helpers.Get<TextBox>(shown, "textUsername").Text);
+            Assert.Equal("secret", Helpers.Get<TextBox>(shown, "textPassword").Text);
+            Assert.True(Helpers.Get<CheckBox>(shown, "checkUser").Checked);
+            Assert.True(Helpers.Get<GroupBox>(shown, "groupFtp").Enabled);
+            Assert.True(Helpers.Get<CheckBox>(shown, "checkDelete").Checked);
+            Assert.True(Helpers.Get<CheckBox>(shown, "checkCustomDir").Checked);
+            Assert.True(Helpers.Get<Button>(shown, "buttonChooseDir").Enabled);
+            Assert.Equal("/tmp/shots", Helpers.Get<TextBox>(shown, "textCustomPath").Text);
+            Assert.Equal("JPEG", Helpers.Get<ComboBox>(shown, "comboImageFormat").Text);
         }
 
         [Fact]
@@ -61,11 +56,11 @@ namespace Tests
             RegistryKey run = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
             optionsForm form = Helpers.NewForm("127.0.0.1:1");
 
-            Control<CheckBox>(form, "checkStartup").Checked = true;
+            Helpers.Get<CheckBox>(form, "checkStartup").Checked = true;
             Helpers.Call(form, "buttonOK_Click");
             Assert.Equal(Application.ExecutablePath, run.GetValue("ShareCapture"));
 
-            Control<CheckBox>(form, "checkStartup").Checked = false;
+            Helpers.Get<CheckBox>(form, "checkStartup").Checked = false;
             Helpers.Call(form, "buttonOK_Click");
             Assert.Null(run.GetValue("ShareCapture"));
         }
