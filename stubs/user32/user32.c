@@ -2,9 +2,10 @@
  * Stand-in for the keyboard hook functions of Windows' user32.dll (SetWindowsHookEx with
  * WH_KEYBOARD_LL, CallNextHookEx, UnhookWindowsHookEx), for a machine with an X server and
  * no Windows desktop. Mono loads it as libuser32.so from the folder of the exe.
- * A thread polls the X server's key map and calls the hook procedure with WM_KEYDOWN or
- * WM_KEYUP and the key's Windows virtual-key code; other keys than Print, Control, digits
- * and letters are skipped. Build: gcc -shared -fPIC -o libuser32.so user32.c -lX11 -lpthread
+ * A thread polls the X server's key map and, from a new thread for each key change, calls the
+ * hook procedure with WM_KEYDOWN or WM_KEYUP and the key's Windows virtual-key code; other keys
+ * than Print, Control, digits and letters are skipped.
+ * Build: gcc -shared -fPIC -o libuser32.so user32.c -lX11 -lpthread
  */
 #include <X11/Xlib.h>
 #include <X11/XKBlib.h>
@@ -37,6 +38,16 @@ static uint32_t virtual_key(KeySym sym) {
   return 0;
 }
 
+typedef struct {
+  uintptr_t message;
+  KBDLLHOOKSTRUCT data;
+} KEYEVENT;
+
+static void *call_hook(void *event) {
+  hook_proc(0, ((KEYEVENT *)event)->message, (intptr_t)&((KEYEVENT *)event)->data);
+  return NULL;
+}
+
 static void *poll_keys(void *unused) {
   Display *display = XOpenDisplay(NULL);
   char before[32] = {0}, now[32];
@@ -45,11 +56,15 @@ static void *poll_keys(void *unused) {
     XQueryKeymap(display, now);
     for (int code = 8; code < 256; code++) {
       int was = (before[code / 8] >> (code % 8)) & 1, is = (now[code / 8] >> (code % 8)) & 1;
-      KBDLLHOOKSTRUCT data = {0};
+      KEYEVENT event = {is ? WM_KEYDOWN : WM_KEYUP};
+      pthread_t caller;
       if (was == is) continue;
-      data.vkCode = virtual_key(XkbKeycodeToKeysym(display, code, 0, 0));
-      data.scanCode = code;
-      if (data.vkCode) hook_proc(0, is ? WM_KEYDOWN : WM_KEYUP, (intptr_t)&data);
+      event.data.vkCode = virtual_key(XkbKeycodeToKeysym(display, code, 0, 0));
+      event.data.scanCode = code;
+      /* Mono waits at exit for each thread that has run managed code, and Windows calls the
+         hook procedure on the program's own thread, so each call gets a thread that ends */
+      if (event.data.vkCode && !pthread_create(&caller, NULL, call_hook, &event))
+        pthread_join(caller, NULL);
     }
     memcpy(before, now, sizeof now);
     usleep(10000);
