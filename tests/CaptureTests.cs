@@ -1,6 +1,8 @@
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ShareCapture;
 using ShareCapture.Properties;
@@ -45,7 +47,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Ctrl_PrintScreen_only_saves_in_the_custom_directory_and_a_missing_monitor_captures_nothing()
+        public void Ctrl_PrintScreen_only_saves_in_the_custom_directory_and_PrintScreen_with_a_digit_captures_that_monitor_once()
         {
             using (Server server = new Server())
             {
@@ -66,11 +68,18 @@ namespace Tests
                 Assert.Single(Directory.GetFiles(Settings.Default.SaveDirectory));
                 Assert.Empty(Directory.GetFiles(server.Folder));
                 Assert.Equal("", Link(form));
+
+                // With 1 it picks monitor 0, and releasing Print Screen after that capture adds none
+                form.Hook_KeyDown(null, new KeyEventArgs(Keys.D1));
+                Helpers.WaitFor(() => Link(form) != "");
+                form.Hook_KeyUp(null, new KeyEventArgs(Keys.Snapshot));
+                Helpers.Settle();
+                Assert.Equal(2, Directory.GetFiles(Settings.Default.SaveDirectory).Length);
             }
         }
 
         [Fact]
-        public void Delete_after_upload_removes_the_file_only_when_the_upload_worked()
+        public void Delete_after_upload_removes_the_file_only_when_the_upload_worked_and_a_failed_save_copies_nothing()
         {
             Server server = new Server();
             optionsForm form = Helpers.NewForm(server.Address);
@@ -90,6 +99,10 @@ namespace Tests
             Helpers.WaitFor(() => Directory.GetFiles(Settings.Default.SaveDirectory).Length == 1);
             Helpers.Settle();
             Assert.EndsWith(".bmp", Directory.GetFiles(Settings.Default.SaveDirectory)[0]);
+            Assert.Equal("before", Clipboard.GetText());
+
+            // A worker that failed, as ExtractUpload does when the save folder is gone, copies nothing
+            Helpers.Call(form, "ExtractUploadFinished", new RunWorkerCompletedEventArgs(null, new ExternalException(), false));
             Assert.Equal("before", Clipboard.GetText());
         }
 

@@ -104,9 +104,9 @@ namespace Tests
             return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
-        public static void Call(object form, string method)
+        public static void Call(object form, string method, EventArgs e = null)
         {
-            form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+            form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, e ?? EventArgs.Empty });
         }
 
         /// <summary>

@@ -22,6 +22,7 @@ namespace ShareCapture
         bool printScreenDown = false;
         bool ctrlDown = false;
         bool controlDownAtCapture = false;
+        bool capturedWhilePrintScreenDown = false;
         /// <summary>
         /// The Run key is opened writable, once per form, and is used both to read and to write the
         /// startup entry.
@@ -260,15 +261,15 @@ namespace ShareCapture
             {
                 printScreenDown = false;
                 // Releasing Print Screen alone also starts a capture of index 0. After a
-                // combination, isCapturing is usually still set when the key is released, so the
-                // release is ignored and the capture is not repeated.
-                if (!isCapturing)
+                // combination has captured, the release is ignored and the capture is not repeated.
+                if (!isCapturing && !capturedWhilePrintScreenDown)
                 {
                     e.Handled = true;
                     e.SuppressKeyPress = true;
 
                     StartCaptureThread(0);
                 }
+                capturedWhilePrintScreenDown = false;
             }
         }
 
@@ -507,13 +508,13 @@ namespace ShareCapture
         }
 
         /// <summary>
-        /// Runs on the UI thread, where Clipboard.SetText needs an STA thread. A null result leaves
-        /// the previous link in place.
+        /// Runs on the UI thread, where Clipboard.SetText needs an STA thread. A failed worker or a
+        /// null result leaves the previous link in place.
         /// </summary>
         private void ExtractUploadFinished(object sender, RunWorkerCompletedEventArgs e)
         {
             //Copy share link to textbox
-            if (e.Result != null)
+            if (e.Error == null && e.Result != null)
             {
                 textShareLink.Text = (string)(e.Result);
                 //Copy share link to clipboard
@@ -547,6 +548,7 @@ namespace ShareCapture
             }
 
             isCapturing = true;
+            capturedWhilePrintScreenDown = printScreenDown;
             // The Ctrl state is copied at capture time because ExtractUpload runs later on another
             // thread, when ctrlDown may have changed. With Ctrl held, the image is only saved
             // locally and not uploaded.
