@@ -15,8 +15,9 @@ namespace Tests
                 string file = Path.Combine(Server.TempFolder(), "ten.bin");
                 File.WriteAllBytes(file, new byte[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 });
 
-                HTTPUpload.UploadFileInChunks(server.Address, "token", "chunks", file, 4);
-                Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(server.Folder, "chunks", "ten.bin")));
+                // The folder's '&', '=' and '#' reach the server as they are
+                HTTPUpload.UploadFileInChunks(server.Address, "token", "a&b=c#d", file, 4);
+                Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(server.Folder, "a&b=c#d", "ten.bin")));
 
                 Exception refused = Assert.Throws<Exception>(() => HTTPUpload.UploadFileInChunks(server.Address, "", "chunks", file, 4));
                 Assert.Contains("Actual: 1", refused.Message);

@@ -38,8 +38,8 @@ namespace ShareCapture.FileTransfer
 			List<string> paramsToAdd = new List<string>(
 				new string[] 
 				{
-					"uploadToken=" + uploadToken,
-					"destFolderPath=" + uploadFolderPath,
+					"uploadToken=" + Uri.EscapeDataString(uploadToken),
+					"destFolderPath=" + Uri.EscapeDataString(uploadFolderPath),
 				});
 
 			builder.Query = string.Join("&", paramsToAdd.ToArray());
