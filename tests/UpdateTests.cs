@@ -1,6 +1,8 @@
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using ShareCapture;
+using ShareCapture.FileTransfer;
 using Xunit;
 
 namespace Tests
@@ -8,7 +10,7 @@ namespace Tests
     public class UpdateTests
     {
         [Fact]
-        public void UpdateCheck_is_true_only_for_a_greater_version_on_the_server()
+        public void UpdateCheck_is_true_only_for_a_greater_version_on_the_server_and_a_failed_download_throws()
         {
             using (Server server = new Server())
             {
@@ -18,6 +20,9 @@ namespace Tests
                 File.WriteAllText(Path.Combine(server.Folder, "version"), "1.2.0.1\n");
                 Assert.True(AutoUpdate.UpdateCheck("1.2.0.0"));
                 Assert.False(AutoUpdate.UpdateCheck("1.2.0.1"));
+
+                // A download that fails is not taken for a new version
+                Assert.Throws<WebException>(() => HTTPDownload.Download("http://" + server.Address + "/ShareCapture.exe", Path.Combine(server.Folder, "new.bin")));
             }
         }
 

@@ -25,13 +25,21 @@ namespace ShareCapture
 
     /// <summary>
     /// Downloads the new version, hands it to Updater.exe and ends this program, so the
-    /// Updater can swap the files.
+    /// Updater can swap the files. A failed download keeps this version running, and the next
+    /// check tries again.
     /// </summary>
     public static void GetNewVersion()
     {
       string server = Properties.Settings.Default.PublicServer;
-      HTTPDownload.Download(String.Format("http://{0}/ShareCapture.exe", server), updateFile);
-      HTTPDownload.Download(String.Format("http://{0}/ShareCapture.exe.config", server), updateFile + ".conf");
+      try
+      {
+        HTTPDownload.Download(String.Format("http://{0}/ShareCapture.exe", server), updateFile);
+        HTTPDownload.Download(String.Format("http://{0}/ShareCapture.exe.config", server), updateFile + ".conf");
+      }
+      catch (Exception)
+      {
+        return;
+      }
 
       Process.Start("Updater.exe", String.Format("{0} {1} ShareCapture.exe", updateFile, Process.GetCurrentProcess().Id));
       optionsForm.ProgramExit();

@@ -7,12 +7,13 @@ namespace ShareCapture.FileTransfer
     public static void Download(string url, string savePath)
     {
       FileStream fs= null;
+      HttpWebResponse wr = null;
       try
       {
         HttpWebRequest wq = 
           (HttpWebRequest)WebRequest.Create(url);
 
-        HttpWebResponse wr = (HttpWebResponse)wq.GetResponse();
+        wr = (HttpWebResponse)wq.GetResponse();
         Stream sr = wr.GetResponseStream();
         // FileMode.Create truncates any existing file at savePath before the first write.
         fs = new FileStream(savePath, FileMode.Create);
@@ -27,14 +28,15 @@ namespace ShareCapture.FileTransfer
             fs.Write(buffer, 0, count);
           }
         } while (count > 0);
-        wr.Close();
 
       }
-      catch { }
       finally
       {
         if(fs!=null)
           fs.Close();
+        // An open response keeps its connection, and the third request to a host then waits forever
+        if(wr!=null)
+          wr.Close();
       }
     }
   }

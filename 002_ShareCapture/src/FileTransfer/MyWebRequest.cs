@@ -7,22 +7,25 @@ namespace ShareCapture.FileTransfer
   public class MyWebRequest
   {
     /// <summary>
-    /// Returns the whole response body as text, or an empty string when the request or read throws,
-    /// so callers cannot tell failure from an empty page.
+    /// Returns the whole response body as UTF-8 text, or an empty string when the request or read
+    /// throws, so callers cannot tell failure from an empty page.
     /// </summary>
     public static string Get(string url)
     {
+      HttpWebResponse wr = null;
       try
       {
         HttpWebRequest wq = 
           (HttpWebRequest)WebRequest.Create(url);
-        HttpWebResponse wr = (HttpWebResponse)wq.GetResponse();
+        wr = (HttpWebResponse)wq.GetResponse();
         Stream sr = wr.GetResponseStream();
 
         StringBuilder sb = new StringBuilder();
 
         byte[] buffer = new byte[16];
-        string text = null;
+        // The decoder keeps a character whose bytes are split between two reads
+        Decoder decoder = System.Text.Encoding.UTF8.GetDecoder();
+        char[] text = new char[buffer.Length];
         int count = 0;
 
         do
@@ -30,17 +33,18 @@ namespace ShareCapture.FileTransfer
           count = sr.Read(buffer, 0, buffer.Length);
           if(count!=0)
           {
-            // Decoding each chunk alone as ASCII is only exact for single-byte text; other bytes
-            // become replacement characters.
-            text = System.Text.Encoding.ASCII.GetString(buffer, 0, count);
-            sb.Append(text);
+            sb.Append(text, 0, decoder.GetChars(buffer, 0, count, text, 0));
           }
         } while (count > 0);
-        // An open response keeps its connection, and the third request to a host then waits forever
-        wr.Close();
         return sb.ToString();
       }
       catch { }
+      finally
+      {
+        // An open response keeps its connection, and the third request to a host then waits forever
+        if(wr!=null)
+          wr.Close();
+      }
       return "";
     }
   }
