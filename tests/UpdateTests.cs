@@ -21,7 +21,7 @@ namespace Tests
                 Assert.True(AutoUpdate.UpdateCheck("1.2.0.0"));
                 Assert.False(AutoUpdate.UpdateCheck("1.2.0.1"));
 
-                // A download that fails is not taken for a new version
+                // A failed download throws, so GetNewVersion starts no Updater
                 Assert.Throws<WebException>(() => HTTPDownload.Download("http://" + server.Address + "/ShareCapture.exe", Path.Combine(server.Folder, "new.bin")));
             }
         }
