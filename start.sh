@@ -9,7 +9,7 @@ if ! dpkg -s $packages > /dev/null 2>&1; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $packages
 fi
 dotnet build tests
-for out in 002_ShareCapture/bin/Debug/net48 tests/bin/Debug/net48; do
+for out in ShareCapture/bin/Debug/net48 tests/bin/Debug/net48; do
   gcc -shared -fPIC -o $out/libuser32.so stubs/user32/user32.c -lX11 -lpthread
 done
 # Mono's registry starts empty; Windows always has the Run key that optionsForm opens
@@ -29,5 +29,5 @@ if [ -z "$DISPLAY" ]; then
   sleep 1
   trayer --edge top --align right --widthtype request --height 24 > run/trayer.log 2>&1 &
 fi
-cd 002_ShareCapture/bin/Debug/net48
+cd ShareCapture/bin/Debug/net48
 exec mono ShareCapture.exe
