@@ -18,7 +18,7 @@ namespace ShareCapture
     public partial class optionsForm : Form
     {
         bool isCapturing = false;
-        mainForm mainFormInstane;
+        mainForm mainFormInstance;
         bool printScreenDown = false;
         bool ctrlDown = false;
         bool controlDownAtCapture = false;
@@ -63,7 +63,7 @@ namespace ShareCapture
             //Register hooks
             HookManager.KeyDown += new KeyEventHandler(Hook_KeyDown);
             HookManager.KeyUp += new KeyEventHandler(Hook_KeyUp);
-            mainFormInstane = new mainForm();
+            mainFormInstance = new mainForm();
 
             //Check for new version
             CheckForNewVersion(false);
@@ -130,7 +130,7 @@ namespace ShareCapture
 
             //Run at startup
             if (checkStartup.Checked)
-                rkApp.SetValue("ShareCapture", Application.ExecutablePath.ToString());
+                rkApp.SetValue("ShareCapture", Application.ExecutablePath);
             else
                 rkApp.DeleteValue("ShareCapture", false);
 
@@ -280,10 +280,10 @@ namespace ShareCapture
             if (e.KeyData == Keys.LControlKey || e.KeyData == Keys.RControlKey)
                 ctrlDown = true;
 
-            // While Print Screen is held, five consecutive key values pick a monitor index from 0
-            // to 4. The first value and plain Print Screen both use index 0. isCapturing blocks a
-            // new capture until screenShotTaken clears it.
-            if (e.KeyValue == 49 && printScreenDown)
+            // While Print Screen is held, the keys 1 to 5 pick a monitor index from 0 to 4. Key 1
+            // and plain Print Screen both use index 0. isCapturing blocks a new capture until
+            // screenShotTaken clears it.
+            if (e.KeyCode == Keys.D1 && printScreenDown)
             {
                 if (!isCapturing)
                 {
@@ -293,7 +293,7 @@ namespace ShareCapture
                     StartCaptureThread(0);
                 }
             }
-            else if (e.KeyValue == 50 && printScreenDown)
+            else if (e.KeyCode == Keys.D2 && printScreenDown)
             {
                 if (!isCapturing)
                 {
@@ -303,7 +303,7 @@ namespace ShareCapture
                     StartCaptureThread(1);
                 }
             }
-            else if (e.KeyValue == 51 && printScreenDown)
+            else if (e.KeyCode == Keys.D3 && printScreenDown)
             {
                 if (!isCapturing)
                 {
@@ -313,7 +313,7 @@ namespace ShareCapture
                     StartCaptureThread(2);
                 }
             }
-            else if (e.KeyValue == 52 && printScreenDown)
+            else if (e.KeyCode == Keys.D4 && printScreenDown)
             {
                 if (!isCapturing)
                 {
@@ -323,7 +323,7 @@ namespace ShareCapture
                     StartCaptureThread(3);
                 }
             }
-            else if (e.KeyValue == 53 && printScreenDown)
+            else if (e.KeyCode == Keys.D5 && printScreenDown)
             {
                 if (!isCapturing)
                 {
@@ -351,8 +351,8 @@ namespace ShareCapture
 
             // mainForm is recreated if it was disposed, so the next StartCaptureThread has a live
             // instance to bind CaptureScreenShot to.
-            if (mainFormInstane.IsDisposed)
-                mainFormInstane = new mainForm();
+            if (mainFormInstance.IsDisposed)
+                mainFormInstance = new mainForm();
 
             isCapturing = false;
         }
@@ -554,7 +554,7 @@ namespace ShareCapture
             // locally and not uploaded.
             controlDownAtCapture = ctrlDown;
             BackgroundWorker worker = new BackgroundWorker();
-            worker.DoWork += new DoWorkEventHandler(mainFormInstane.CaptureScreenShot);
+            worker.DoWork += new DoWorkEventHandler(mainFormInstance.CaptureScreenShot);
             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(screenShotTaken);
             worker.RunWorkerAsync(monitorIndex);
         }

@@ -224,11 +224,11 @@ namespace ShareCapture.FileTransfer
 			string boundary = "----------------------------" + DateTime.Now.Ticks.ToString("x");
 
 
-			HttpWebRequest httpWebRequest2 = (HttpWebRequest)WebRequest.Create(url);
-			httpWebRequest2.ContentType = "multipart/form-data; boundary=" + boundary;
-			httpWebRequest2.Method = "POST";
-			httpWebRequest2.KeepAlive = true;
-			httpWebRequest2.Credentials = System.Net.CredentialCache.DefaultCredentials;
+			HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
+			httpWebRequest.ContentType = "multipart/form-data; boundary=" + boundary;
+			httpWebRequest.Method = "POST";
+			httpWebRequest.KeepAlive = true;
+			httpWebRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
 			// Here the boundary carries a leading CRLF, so the opening boundary begins with a
 			// blank line and the closing one ends the file content's line.
@@ -240,10 +240,10 @@ namespace ShareCapture.FileTransfer
 
 			string formitem = string.Format(formdataTemplate, "file", file);
 			byte[] formitembytes = System.Text.Encoding.UTF8.GetBytes(formitem);
-			httpWebRequest2.ContentLength = contentLength + formitembytes.Length;
+			httpWebRequest.ContentLength = contentLength + formitembytes.Length;
 
 			//Write the boundary string to the request stream
-			System.IO.Stream rs = httpWebRequest2.GetRequestStream();
+			System.IO.Stream rs = httpWebRequest.GetRequestStream();
 			rs.Write(boundarybytes, 0, boundarybytes.Length);
 		
 			formitem = string.Format(formdataTemplate, "file", file);
@@ -275,7 +275,7 @@ namespace ShareCapture.FileTransfer
 			fs.Close();
 			#endregion
 
-			using (WebResponse wr = httpWebRequest2.GetResponse())
+			using (WebResponse wr = httpWebRequest.GetResponse())
 			{
 				Stream httpResponse = wr.GetResponseStream();
 				StreamReader httpResponseReader = new StreamReader(httpResponse);
